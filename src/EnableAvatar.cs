@@ -28,7 +28,7 @@ public class EnableAvatar : MonoBehaviour
     void Update()
     {
 
-        MyAvatar = PlayerPrefs.GetString("Avatar");
+        MyAvatar = PlayerPrefs.GetString("MyAvatarIndex");
 
         if (MyAvatar == "Eric")
         {

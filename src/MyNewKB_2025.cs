@@ -167,11 +167,13 @@ public class MyNewKB_2025 : MonoBehaviour
 
     public void SetEric()
     {
+        MyAvatar = "Eric";
         PlayerPrefs.SetString("MyAvatarIndex", MyAvatar);
     }
    
     public void SetErica()
     {
+        MyAvatar = "Erica";
         PlayerPrefs.SetString("MyAvatarIndex", MyAvatar);
     }
 
