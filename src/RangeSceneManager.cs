@@ -309,7 +309,7 @@ public class RangeSceneManager : MonoBehaviour
             WinL2.SetActive(true);
             WinLGame.SetActive(false);
 
-            MyNovice.SetActive(true);
+            MyNovice.SetActive(false);
             MyArcher.SetActive(false);
             MyMaster.SetActive(true);
             DeltaToBadge = GoalCumScoreM3 - ThisSuperScore;

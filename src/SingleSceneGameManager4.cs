@@ -147,6 +147,8 @@ public class SingleSceneGameManager4 : MonoBehaviour {
 			BestCumScore3M = myDictionary [LevelText3M];
 		}
 
+		SuperScore = BestCumScore1N + BestCumScore2N + BestCumScore3N + BestCumScore1A + BestCumScore2A + BestCumScore3A + BestCumScore1M + BestCumScore2M + BestCumScore3M;
+
 		print ("BestCumScore1N is  " + BestCumScore1N);
 		print ("BestCumScore2N is  " + BestCumScore2N);
 		print ("BestCumScore3N is  " + BestCumScore3N);
