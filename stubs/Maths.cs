@@ -130,8 +130,8 @@ namespace UnityEngine
                 float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
                 float m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-                float ax = MathF.Asin(Math.Clamp(-m12, -1f, 1f)), ay, az;
-                if (MathF.Abs(m12) < 0.99999f) { ay = MathF.Atan2(m02, m22); az = MathF.Atan2(m10, m11); }
+                float cos = MathF.Sqrt(m10 * m10 + m11 * m11), ax = MathF.Atan2(-m12, cos), ay, az;
+                if (cos > 1e-5f) { ay = MathF.Atan2(m02, m22); az = MathF.Atan2(m10, m11); }
                 else { ay = MathF.Atan2(-m20, m00); az = 0; }
                 return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
             }

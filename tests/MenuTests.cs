@@ -18,12 +18,10 @@ public class MenuTests : HostTest
     /// <summary>A rank and level menu whose rank labels carry their Text.</summary>
     static T Menu<T>() where T : Component
     {
-        var menu = Host.Make<T>("Menu", m =>
-        {
-            foreach (var f in typeof(T).GetFields())
-                if (f.Name == "PlayingRank" || f.Name.StartsWith("Level") && f.Name.EndsWith("RangeText"))
-                    ((GameObject)f.GetValue(m)).AddComponent<Text>();
-        });
+        var menu = Host.Make<T>("Menu");
+        foreach (var f in typeof(T).GetFields())
+            if (f.Name == "PlayingRank" || f.Name.StartsWith("Level") && f.Name.EndsWith("RangeText"))
+                ((GameObject)f.GetValue(menu)).AddComponent<Text>();
         Host.Frame();
         return menu;
     }
