@@ -21,7 +21,7 @@ public static class Scenes
         public RangeSceneManager Progress;
     }
 
-    public static readonly string[] Levels =
+    static readonly string[] Levels =
     {
         "NoviceLevel1", "NoviceLevel2", "NoviceLevel3", "ArcherLevel1", "ArcherLevel2", "ArcherLevel3",
         "MasterLevel1", "MasterLevel2", "MasterLevel3",

@@ -79,11 +79,11 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
     }
 
-    public enum TouchScreenKeyboardType { Default, NumberPad, NamePhonePad }
+    public enum TouchScreenKeyboardType { NumberPad, NamePhonePad }
 
     public class TouchScreenKeyboard
     {
-        public enum Status { Visible, Done, Canceled, LostFocus }
+        public enum Status { Visible, Done }
 
         string typed = "";
         public int characterLimit { get; set; }
@@ -105,14 +105,11 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { KeyDown }
-
     [Flags]
     public enum EventModifiers { None = 0, Shift = 1 }
 
     public class Event
     {
-        public EventType type;
         public KeyCode keyCode;
         public char character;
         public EventModifiers modifiers;
@@ -120,7 +117,7 @@ namespace UnityEngine
         /// <summary>A key-down event for a key name such as "a" or "backspace".</summary>
         public static Event KeyboardEvent(string key)
         {
-            var e = new Event { type = EventType.KeyDown };
+            var e = new Event();
             if (key.Length > 0 && char.IsLetter(key[0])) Enum.TryParse(key, true, out e.keyCode);
             return e;
         }

@@ -7,7 +7,6 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
     }
 
     public struct Vector3
@@ -35,7 +34,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && v == this;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
@@ -142,8 +140,6 @@ namespace UnityEngine
             float d = radians * Mathf.Rad2Deg % 360;
             return d < 0 ? d + 360 : d;
         }
-
-        public override string ToString() => $"({x:F5}, {y:F5}, {z:F5}, {w:F5})";
     }
 
     public static class Mathf

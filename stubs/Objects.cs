@@ -34,7 +34,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool inScene)
@@ -180,7 +179,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public static class Debug

@@ -66,7 +66,7 @@ namespace UnityEngine
             transform.position += speed * Time.deltaTime;
             var hits = Host.Live<Collider>().Where(c => c != this && !c.isTrigger && Host.Touch(this, c)).ToList();
             foreach (var c in hits)
-                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = c, controller = this });
+                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = c });
             return hits.Count > 0;
         }
     }
@@ -74,7 +74,6 @@ namespace UnityEngine
     public class ControllerColliderHit
     {
         public Collider collider;
-        public CharacterController controller;
         public GameObject gameObject => collider.gameObject;
     }
 
@@ -93,7 +92,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point;
-        public Collider thisCollider;
         public Collider otherCollider;
     }
 
@@ -116,9 +114,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -145,7 +140,7 @@ namespace UnityEngine
                 if (near <= far && near > 0)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
