@@ -114,11 +114,12 @@ namespace UnityEngine
         public char character;
         public EventModifiers modifiers;
 
-        /// <summary>A key-down event for a key name such as "a" or "backspace".</summary>
+        /// <summary>A key-down event for a key name such as "a" or "backspace", or a key's character such as "\b".</summary>
         public static Event KeyboardEvent(string key)
         {
             var e = new Event();
             if (key.Length > 0 && char.IsLetter(key[0])) Enum.TryParse(key, true, out e.keyCode);
+            else if (key == "\b") e.keyCode = KeyCode.Backspace;
             return e;
         }
     }

@@ -32,18 +32,47 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The world box of this collider (centre and half sizes), if it takes part in the box tests.</summary>
-        internal virtual bool Box(out Vector3 centre, out Vector3 half) { centre = half = Vector3.zero; return false; }
+        /// <summary>The world box of this collider, if it takes part in the box tests.</summary>
+        internal virtual bool Box(out WorldBox box) { box = default; return false; }
 
-        /// <summary>The world-axis box around a local box turned with this object.</summary>
-        protected bool Box(Vector3 localCentre, Vector3 size, out Vector3 centre, out Vector3 half)
+        /// <summary>A local box, turned with this object.</summary>
+        private protected bool Box(Vector3 localCentre, Vector3 size, out WorldBox box)
         {
-            var r = transform.rotation;
-            Vector3 ax = r * new Vector3(size.x / 2, 0, 0), ay = r * new Vector3(0, size.y / 2, 0), az = r * new Vector3(0, 0, size.z / 2);
-            centre = transform.TransformPoint(localCentre);
-            half = new Vector3(Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x),
-                Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z));
+            box = new WorldBox { centre = transform.TransformPoint(localCentre), half = size / 2, turn = transform.rotation };
             return true;
+        }
+    }
+
+    /// <summary>A box in the world: its centre, its half sizes along its own axes, and how it is turned.</summary>
+    internal struct WorldBox
+    {
+        public Vector3 centre, half;
+        public Quaternion turn;
+
+        public Vector3 Axis(int i) => turn * (i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward);
+        public Vector3 ToLocal(Vector3 direction) => Quaternion.Inverse(turn) * direction;
+
+        /// <summary>How far the box reaches from its centre along an axis (scaled by the axis's length).</summary>
+        float Reach(Vector3 axis) => half.x * Math.Abs(Vector3.Dot(Axis(0), axis)) + half.y * Math.Abs(Vector3.Dot(Axis(1), axis))
+            + half.z * Math.Abs(Vector3.Dot(Axis(2), axis));
+
+        /// <summary>Whether the two turned boxes overlap: no face axis, nor any cross of two edges, separates them.</summary>
+        public bool Overlaps(WorldBox o)
+        {
+            var d = o.centre - centre;
+            for (int i = 0; i < 15; i++)
+            {
+                var axis = i < 3 ? Axis(i) : i < 6 ? o.Axis(i - 3) : Vector3.Cross(Axis((i - 6) / 3), o.Axis((i - 6) % 3));
+                if (axis.sqrMagnitude > 1e-6f && Math.Abs(Vector3.Dot(d, axis)) >= Reach(axis) + o.Reach(axis)) return false;
+            }
+            return true;
+        }
+
+        /// <summary>The point of the box nearest to p.</summary>
+        public Vector3 Nearest(Vector3 p)
+        {
+            var l = ToLocal(p - centre);
+            return centre + turn * new Vector3(Math.Clamp(l.x, -half.x, half.x), Math.Clamp(l.y, -half.y, half.y), Math.Clamp(l.z, -half.z, half.z));
         }
     }
 
@@ -51,14 +80,14 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
-        internal override bool Box(out Vector3 c, out Vector3 half) => Box(center, size, out c, out half);
+        internal override bool Box(out WorldBox box) => Box(center, size, out box);
     }
 
     public class CharacterController : Collider
     {
         public float radius = 0.5f;
         public float height = 2;
-        internal override bool Box(out Vector3 c, out Vector3 half) => Box(Vector3.zero, new Vector3(2 * radius, height, 2 * radius), out c, out half);
+        internal override bool Box(out WorldBox box) => Box(Vector3.zero, new Vector3(2 * radius, height, 2 * radius), out box);
 
         /// <summary>Moves by speed times the frame time, then reports each solid collider it touches.</summary>
         public bool SimpleMove(Vector3 speed)
@@ -120,18 +149,19 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-        /// <summary>The nearest collider box that the ray enters within the distance.</summary>
+        /// <summary>The nearest collider box that the ray enters within the distance, tested in the box's own axes.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             float best = maxDistance;
             foreach (var c in Host.Live<Collider>())
             {
-                if (!c.Box(out var centre, out var half)) continue;
+                if (!c.Box(out var box)) continue;
+                Vector3 origin = box.ToLocal(ray.origin - box.centre), direction = box.ToLocal(ray.direction);
                 float near = 0, far = best;
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
-                    float o = Axis(ray.origin - centre, i), d = Axis(ray.direction, i), h = Axis(half, i);
+                    float o = Axis(origin, i), d = Axis(direction, i), h = Axis(box.half, i);
                     if (Math.Abs(d) < 1e-9f) { if (Math.Abs(o) > h) near = far + 1; continue; }
                     float t1 = (-h - o) / d, t2 = (h - o) / d;
                     near = Math.Max(near, Math.Min(t1, t2));

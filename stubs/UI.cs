@@ -16,6 +16,7 @@ namespace UnityEngine.UI
 
 namespace TMPro
 {
+    using System;
     using UnityEngine;
 
     public class TMP_InputField : Behaviour
@@ -25,7 +26,7 @@ namespace TMPro
         /// <summary>A key event types its character; backspace deletes the last one.</summary>
         public void ProcessEvent(Event e)
         {
-            if (e.keyCode == KeyCode.Backspace && text.Length > 0) text = text.Substring(0, text.Length - 1);
+            if (e.keyCode == KeyCode.Backspace) text = text.Substring(0, Math.Max(text.Length - 1, 0));
             else if (e.character != 0) text += e.character;
         }
 

@@ -152,6 +152,10 @@ public class SignInTests : HostTest
         keys.SendKey("ab");
         Assert.Equal("aEb", keys.inputField.text);
         Assert.Contains("Ignoring spurious multi-character key value: ab", Host.Logs);
+
+        keys.Text = "";
+        foreach (var key in new[] { "\b", "R", "o", "b", "\b" }) keys.SendKey(key);
+        Assert.Equal("Ro", keys.Text);
     }
 
     [Fact]
