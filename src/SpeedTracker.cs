@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on the horse and counts the distance ridden. leftDistance is the stamina left on MySlider's
-/// 0 to 5 scale, and PercentleftDistance is the same as a percent of 5, which HorseSpeed reads.
+/// scale of 5 (below 0 past the full-stamina distance, which the recovery MySlider adds makes up),
+/// and PercentleftDistance is the same as a percent of 5, which HorseSpeed reads.
 /// </summary>
 public class SpeedTracker : MonoBehaviour
 {
@@ -27,7 +28,7 @@ public class SpeedTracker : MonoBehaviour
         lastPosition = transform.position;
 
         // For example, 400 of 1000 ridden leaves 3, which is 60 percent.
-        leftDistance = Mathf.Max(0f, 5f * (1f - RiddenDistance / FullStaminaDistance));
+        leftDistance = 5f * (1f - RiddenDistance / FullStaminaDistance);
         PercentleftDistance = leftDistance / 5f * 100f;
     }
 }

@@ -40,6 +40,16 @@ public class StaminaCarTimerTests : HostTest
         Assert.Equal(1f / timer.RecoveryFactor, timer.DeltaHealth, 3);
         Assert.Equal(0.2f + 0.2f, slider.Health, 3);
 
+        // Recovered by eating, the horse tires again as it is ridden on: stamina has no floor.
+        Host.Frame(1200);
+        Assert.True(slider.Health >= 4.99f);
+        float banked = timer.DeltaHealth;
+        animator.Play("Idle", 1);
+        horse.transform.position = new Vector3(400, 0, 1100);
+        Host.Frame(2);
+        Assert.Equal(5 * (1 - 1500 / 1000f) + banked, slider.Health, 3);
+        Assert.Equal("Find Recovery Ranch", slider.HealthNotice.text);
+
         var eat = Host.Make<MyHorseEat>();
         Host.Frame();
         eat.Eat();
