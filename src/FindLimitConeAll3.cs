@@ -150,7 +150,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
             if (name == "Limit_bd")
             {
-                FinishDB = true;
+                FinishDC = true;
 
             }
 
@@ -177,7 +177,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
             }
 
-            // "Limit_bd" appears twice, re-arming both FinishDB and FinishDD.
+            // "Limit_bd" appears twice, re-arming both FinishDC and FinishDD.
             if (name == "Limit_bd")
             {
                 FinishDD = true;

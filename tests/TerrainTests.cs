@@ -131,6 +131,10 @@ public class TerrainTests : HostTest
         Assert.Equal(new[] { new Vector3(0, 15, 1000) }, Clones("TerrainA"));
         Stay(all3, "Limit_ac");
         Assert.Equal(new[] { new Vector3(0, 15, 2000), new Vector3(0, 15, 3000) }, Clones("TerrainC"));
+        Stay(all3, "Limit_bd");
+        Assert.Equal(new[] { new Vector3(-1000, 15, -1000) }, Clones("TerrainD"));
+        foreach (var limit in new[] { "Limit_ca", "Limit_ca", "Limit_bd", "Limit_ca" }) Stay(all3, limit);
+        Assert.Equal(new[] { new Vector3(0, 15, 1000), new Vector3(0, 15, -1000), new Vector3(0, 15, -2000) }, Clones("TerrainA"));
 
         var (original, shown) = Ground<FindLimitConeOriginal>();
         Stay(original, "Limit_ab");
