@@ -212,7 +212,7 @@ public class SingleSceneGameManager4 : MonoBehaviour {
 		}
 
 		//If in Master game
-			if (SuperScore > GoalCumScoreA3) {
+			if (SuperScore >= GoalCumScoreA3) {
 			NoviceGame = false;
 			ArcherGame = false;
 			MasterGame = true;
