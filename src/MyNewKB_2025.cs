@@ -145,6 +145,7 @@ public class MyNewKB_2025 : MonoBehaviour
 
         PlayerPrefs.SetString("MyNameIndex", MyName);
         PlayerPrefs.SetString("MyNpwCombIndex", NpwComb);
+        PlayerPrefs.SetString("MyAvatarIndex", MyAvatar);
 
         // A player is recognised only by an exact match of name plus code. The same name with
         // another code is treated as a new player.

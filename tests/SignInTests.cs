@@ -95,6 +95,11 @@ public class SignInTests : HostTest
         Assert.Equal(new List<string> { "Samantha J_1234" }, screen.Players);
         Assert.Equal("Level1", PlayerPrefs.GetString("ThisLevel"));
         Assert.True(screen.StartTheGameBut.activeSelf);
+        var select = Host.Make<CharacterSelect>();
+        var avatar = Host.Make<EnableAvatar>();
+        Host.Frame();
+        Assert.Equal(new[] { false, true }, new[] { select.Eric.activeSelf, select.Erica.activeSelf });
+        Assert.Equal(new[] { false, true }, new[] { avatar.Eric.activeSelf, avatar.Erica.activeSelf });
 
         screen.SetEric();
         Assert.Equal("Eric", PlayerPrefs.GetString("MyAvatarIndex"));
