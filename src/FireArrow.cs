@@ -103,15 +103,15 @@ public class FireArrow : MonoBehaviour {
                ArrowHit = "ArrowHit";
 
 
-				Projectile = Instantiate(Projectile, launcher.transform.position, launcher.transform.rotation);
-                Projectile.name = ProjectileName;
-				Projectile.tag = ArrowHit;
+				GameObject NewArrow = Instantiate(Projectile, launcher.transform.position, launcher.transform.rotation);
+                NewArrow.name = ProjectileName;
+				NewArrow.tag = ArrowHit;
 
-               Projectile.transform.Rotate(arrowRotationX, arrowRotationY, arrowRotationZ);
+               NewArrow.transform.Rotate(arrowRotationX, arrowRotationY, arrowRotationZ);
 
-				Projectile.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
+				NewArrow.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
 
-				Projectile.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
+				NewArrow.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
 				ArrowsShot += 1;
                 ArrowsLeft -= 1;
 				Delay = SetShotDelay;

@@ -87,14 +87,14 @@ public class FireSpear : MonoBehaviour {
                }
 
 
-				Projectile = Instantiate(Projectile, launcher.transform.position, launcher.transform.rotation);
+				GameObject NewSpear = Instantiate(Projectile, launcher.transform.position, launcher.transform.rotation);
 
 
-               Projectile.transform.Rotate(arrowRotationX, arrowRotationY, arrowRotationZ);
+               NewSpear.transform.Rotate(arrowRotationX, arrowRotationY, arrowRotationZ);
 
-				Projectile.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
+				NewSpear.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
 
-				Projectile.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
+				NewSpear.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
 				ArrowsShot += 1;
 				Delay = SetShotDelay;
 

@@ -14,10 +14,13 @@ public class ShootingTests : HostTest
         range.Shooting.ShootNow();
     }
 
+    /// <summary>The arrow shot last: a copy of the prefab, which FireArrow keeps.</summary>
+    static GameObject LastArrow() => Object.FindObjectsOfType<RangeHitSpot>().Last().gameObject;
+
     /// <summary>Frames until the arrow in flight has stopped in something.</summary>
-    static GameObject Land(Scenes.Range range)
+    static GameObject Land()
     {
-        var arrow = range.Bow.Projectile;
+        var arrow = LastArrow();
         for (int i = 0; i < 100 && arrow.GetComponent<Rigidbody>().useGravity; i++) Host.Frame();
         return arrow;
     }
@@ -31,6 +34,7 @@ public class ShootingTests : HostTest
         Scenes.Box(bundle, Vector3.zero, Vector3.one, true);
         Host.Frame();
         var shooting = range.Shooting;
+        var prefab = range.Bow.Projectile;
 
         shooting.GetingArrow();
         Assert.False(shooting.GetArrowButton.activeSelf);
@@ -44,7 +48,8 @@ public class ShootingTests : HostTest
 
         range.Bow.Fire();
         shooting.ShootNow();
-        var arrow = range.Bow.Projectile;
+        var arrow = LastArrow();
+        Assert.Same(prefab, range.Bow.Projectile);
         var launch = range.Bow.launcher.transform.position;
         Assert.Equal("Arrow", arrow.name);
         Assert.Equal("ArrowHit", arrow.tag);
@@ -118,8 +123,8 @@ public class ShootingTests : HostTest
         fire.Fire();
         Host.Frame();
         Assert.False(fire.spear.activeSelf);
-        Assert.Equal("Spear(Clone)", fire.Projectile.name);
-        Assert.True(fire.Projectile.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.Same(spear, fire.Projectile);
+        Assert.True(GameObject.Find("Spear(Clone)").GetComponent<Rigidbody>().velocity.z > 0);
         Assert.Equal("1", fire.TotalArrowsShot.text);
     }
 
@@ -226,10 +231,10 @@ public class ShootingTests : HostTest
         Host.Frame();
         Shoot(range);
         Host.Frame();
-        var arrow = range.Bow.Projectile;
+        var arrow = LastArrow();
         var flight = arrow.GetComponent<Rigidbody>().velocity;
         Assert.True((arrow.transform.rotation * Vector3.up - flight.normalized).magnitude < 1e-3f);
-        Land(range);
+        Land();
         var facing = arrow.transform.rotation;
 
         Assert.Equal("40 yards to Target", range.Cone.RangeValue.text);
@@ -252,7 +257,7 @@ public class ShootingTests : HostTest
         Assert.Equal(facing, arrow.transform.rotation);
 
         Shoot(range);
-        var second = Land(range);
+        var second = Land();
         Host.Frame();
         Assert.Equal(arrow.GetComponent<Rigidbody>(), second.GetComponent<FixedJoint>().connectedBody);
         Assert.Equal((2 * score).ToString("#,#"), range.Score.MyTotalLevelScore.text);
