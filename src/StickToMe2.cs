@@ -18,11 +18,12 @@ public class StickToMe2 : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
        
-     // Only objects that have a Rigidbody are jointed; static colliders are ignored.
-     if (collision.gameObject.GetComponent<Rigidbody>())
+     // Only the first object that has a Rigidbody is jointed; static colliders are ignored.
+     if (collision.gameObject.GetComponent<Rigidbody>() && !hasJoint)
         {
             gameObject.AddComponent<FixedJoint>();
-            gameObject.AddComponent<FixedJoint>().connectedBody = gameObject.GetComponent<FixedJoint>().connectedBody = collision.rigidbody;
+            gameObject.GetComponent<FixedJoint>().connectedBody = collision.rigidbody;
+            hasJoint = true;
         }
     }
 }

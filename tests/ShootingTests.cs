@@ -260,6 +260,7 @@ public class ShootingTests : HostTest
         var second = Land();
         Host.Frame();
         Assert.Equal(arrow.GetComponent<Rigidbody>(), second.GetComponent<FixedJoint>().connectedBody);
+        Assert.Single(Object.FindObjectsOfType<FixedJoint>(), j => j.gameObject == second);
         Assert.Equal((2 * score).ToString("#,#"), range.Score.MyTotalLevelScore.text);
         Assert.Equal(2 * score, PlayerPrefs.GetFloat("Sam_1234SuperScore"));
 
