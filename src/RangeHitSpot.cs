@@ -108,6 +108,9 @@ public class RangeHitSpot : MonoBehaviour
         // The running total lives in prefs, which OnDisable zeroes, so each level visit starts
         // from nothing.
         CumScore = PlayerPrefs.GetFloat("CumScore");
+        // Offsets from an earlier hit are cleared, so a collision with no target contact is a miss.
+        HorScore = 0;
+        X_Score = 0;
         foreach (ContactPoint contact in Target.contacts)
         {
             if (contact.otherCollider.tag == "target" || contact.otherCollider.tag=="RandomTarget")
@@ -142,9 +145,9 @@ public class RangeHitSpot : MonoBehaviour
         Score = Mathf.Round(Score);
         // Longer range multiplies the score, e.g. rounded 200 at range 3 gives 3000.
         Score = 5 * NewRange * Score;
-        // Repeat collisions yielding the same nonzero score as the last shot are ignored, so one
-        // arrow cannot score twice.
-        if (Score == LastShotScore && Score != 0)
+        // Once an arrow has scored, repeat collisions yielding the same score or none are ignored,
+        // so one arrow cannot score twice.
+        if (LastShotScore != 0 && (Score == LastShotScore || Score == 0))
         {
             return;
         }
@@ -160,7 +163,7 @@ public class RangeHitSpot : MonoBehaviour
         LastShotScore = Score;
         CumScore = CumScore + LastShotScore;
         PlayerPrefs.SetFloat("CumScore", CumScore);
-        PlayerPrefs.SetFloat("LevelText", BestCumScore);
+        PlayerPrefs.SetFloat(LevelText, BestCumScore);
         SuperScore = SuperScore + LastShotScore;
         PlayerPrefs.SetFloat(TheSuperScore, SuperScore);
     }

@@ -264,6 +264,17 @@ public class ShootingTests : HostTest
         Assert.Equal((2 * score).ToString("#,#"), range.Score.MyTotalLevelScore.text);
         Assert.Equal(2 * score, PlayerPrefs.GetFloat("Sam_1234SuperScore"));
 
+        // The archer steps forward, then something that is no target knocks the arrows: no new shot.
+        range.Player.transform.position += new Vector3(0, 0, 5);
+        Host.Frame();
+        Assert.Equal("35 yards to Target", range.Cone.RangeValue.text);
+        var stone = new GameObject("Stone");
+        stone.transform.position = second.transform.position;
+        Scenes.Box(stone, Vector3.zero, Vector3.one, false);
+        Host.Frame();
+        Assert.Equal(2 * score, PlayerPrefs.GetFloat("Sam_1234SuperScore"));
+        Assert.Equal(score.ToString("#,#"), range.Score.MyLastShotScore.text);
+
         SceneManagerLeave();
         Assert.Equal(2 * score, ES3.Load("myDictionary", new System.Collections.Generic.Dictionary<string, float>())["Sam_1234Level1N"]);
     }
