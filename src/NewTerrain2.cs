@@ -19,7 +19,7 @@ public class NewTerrain2 : MonoBehaviour
     public GameObject TerrainI;
 
     /// <summary>
-    /// Static, so every instance of this script shares the last exited and entered tile. Start
+    /// Static, so every instance of this script shares the tile left and the tile entered. Start
     /// resets both, which also clears any value left from an earlier scene.
     /// </summary>
     public static string FromTerrain;
@@ -49,9 +49,8 @@ public class NewTerrain2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     { 
-        // If both triggers fire before this Update, TerrainCode already holds the new pair. If
-        // only the entry has fired, the code pairs the new tile with an older exit and may match a
-        // different case or none.
+        // An entry takes the tile entered before it as the one left, so the pair is right even
+        // while the rider is still on the old tile and its exit has not fired.
         TerrainCode = FromTerrain + ToTerrain;
 
         if (TerrainChange == true)
@@ -64,12 +63,13 @@ public class NewTerrain2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Tags must be exactly "TerrainA" to "TerrainI". Any other tag leaves the state unchanged.
+    /// Tags must be exactly "TerrainA" to "TerrainI". Any other tag sets no tile and moves nothing.
     /// Unity only sends trigger messages when one of the two colliders is a trigger and one side
     /// has a Rigidbody.
     /// </summary>
     void OnTriggerEnter(Collider collision)
     {
+        FromTerrain = ToTerrain;
         if (collision.gameObject.tag.Equals("TerrainA"))
         {
             ToTerrain = "A";

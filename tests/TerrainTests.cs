@@ -35,6 +35,9 @@ public class TerrainTests : HostTest
         Assert.True(found.bA);
         var start = Positions(tiles.Values);
 
+        // Riding across, the rider is on both tiles for a while: it enters B before it leaves A.
+        rider.transform.position = new Vector3(500, 0, 0);
+        Host.Frame();
         rider.transform.position = new Vector3(1000, 0, 0);
         Host.Frame();
         Assert.Equal("AB", follow.TerrainCode);
