@@ -26,7 +26,7 @@ public class StayGounded : MonoBehaviour
         MyPlayer.useGravity = false;
         if (useGravity)
         {
-            MyPlayer.AddForce(Physics.gravity * (MyPlayer.mass * MyPlayer.mass));
+            MyPlayer.AddForce(Physics.gravity * MyPlayer.mass);
         }
     }
 

@@ -101,7 +101,8 @@ public class MovementTests : HostTest
         var grounded = rider.AddComponent<StayGounded>();
         Host.Frame();
         Assert.False(riderBody.useGravity);
-        Assert.True(riderBody.velocity == new Vector3(1, -10 - 9.81f * 4, 1) / 2 * 0.02f);
+        // Its own gravity pulls as hard as the engine's would, whatever the mass.
+        Assert.True(riderBody.velocity == (new Vector3(1, -10, 1) / 2 + Physics.gravity) * 0.02f);
         grounded.useGravity = false;
         var before = riderBody.velocity;
         Host.Frame();
