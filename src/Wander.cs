@@ -45,7 +45,7 @@ void Bounce()
 
     // force an update to the all the degree variables so we are not stuck "off on a tangent"
     // causing us to be stuck on walls
-    StartCoroutine(NewHeading());
+    NewHeadingRoutine();
 }
 
  /// Update rotation, calculate vector forward, apply movement.
