@@ -179,12 +179,12 @@ public class SingleSceneGameManager2 : MonoBehaviour {
 			PlayerPrefs.SetString ("MyGame", "Novice");
 			loadLevel1Game ();
 		} 
-		if (BestCumScore2N > GoalCumScoreN2) {
+		if (BestCumScore1N > GoalCumScoreN1) {
 			PlayerPrefs.SetString ("MyGame", "Novice");
 			loadLevel2Game ();
 		} 
 
-		if (BestCumScore3N > GoalCumScoreN3) {
+		if (BestCumScore2N > GoalCumScoreN2) {
 			PlayerPrefs.SetString ("MyGame", "Novice");
 			loadLevel3Game ();
 		}
@@ -196,16 +196,16 @@ public class SingleSceneGameManager2 : MonoBehaviour {
 			MasterGame = false;
 		}
 
-		if (BestCumScore1A > GoalCumScoreA1) {
+		if (BestCumScore3N > GoalCumScoreN3) {
 			PlayerPrefs.SetString ("MyGame", "Archer");
 			loadLevel1Game ();
 		} 
-		if (BestCumScore2A > GoalCumScoreA2) {
+		if (BestCumScore1A > GoalCumScoreA1) {
 			PlayerPrefs.SetString ("MyGame", "Archer");
 			loadLevel2Game ();
 		} 
 
-		if (BestCumScore3A > GoalCumScoreA3) {
+		if (BestCumScore2A > GoalCumScoreA2) {
 			PlayerPrefs.SetString ("MyGame", "Archer");
 			loadLevel3Game ();
 		}
@@ -217,16 +217,16 @@ public class SingleSceneGameManager2 : MonoBehaviour {
 			MasterGame = true;
 		}
 
-		if (BestCumScore1M > GoalCumScoreM1) {
+		if (BestCumScore3A > GoalCumScoreA3) {
 			PlayerPrefs.SetString ("MyGame", "Master");
 			loadLevel1Game ();
 		}
-		if (BestCumScore2M > GoalCumScoreM2) {
+		if (BestCumScore1M > GoalCumScoreM1) {
 			PlayerPrefs.SetString ("MyGame", "Master");
 			loadLevel2Game ();
 		} 
 
-		if (BestCumScore3M > GoalCumScoreM3) {
+		if (BestCumScore2M > GoalCumScoreM2) {
 			PlayerPrefs.SetString ("MyGame", "Master");
 			loadLevel3Game ();
 		}

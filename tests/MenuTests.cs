@@ -136,14 +136,23 @@ public class MenuTests : HostTest
         Host.Frame();
         Assert.Equal("ArcherSingleSceneQ2A", Scene);
         Assert.Equal("Novice", PlayerPrefs.GetString("MyGame"));
-        Assert.Equal("Level2N", PlayerPrefs.GetString("MyLevel"));
-        Assert.Equal("Level 2", PlayerPrefs.GetString("ThisLevel"));
+        Assert.Equal("Level3N", PlayerPrefs.GetString("MyLevel"));
+        Assert.Equal("Level 3", PlayerPrefs.GetString("ThisLevel"));
 
+        // Each level is picked once the level before it is beaten.
         Host.Reset(DataFolder);
         SignedInWith(("Level1N", 120000));
         Menu<SingleSceneGameManager2>().PlaytheGame();
         Host.Frame();
-        Assert.Equal("", Scene);
+        Assert.Equal("ArcherSingleSceneQ2A", Scene);
+        Assert.Equal("Level2N", PlayerPrefs.GetString("MyLevel"));
+
+        Host.Reset(DataFolder);
+        SignedInWith(("Level1N", 150000), ("Level2N", 250000), ("Level3N", 350000));
+        Menu<SingleSceneGameManager2>().PlaytheGame();
+        Host.Frame();
+        Assert.Equal("Archer", PlayerPrefs.GetString("MyGame"));
+        Assert.Equal("Level1A", PlayerPrefs.GetString("MyLevel"));
     }
 
     void PickByTotal<T>() where T : Component
