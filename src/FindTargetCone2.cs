@@ -119,6 +119,7 @@ public class FindTargetCone2 : MonoBehaviour
             TargetNrange = true;
             string name = collision.gameObject.name;
             NewTarget = collision.gameObject;
+            SeeTargetName = name;
 
             Range = Vector3.Distance(transform.position, NewTarget.transform.position);
             Range = Mathf.Round(Range);
