@@ -138,7 +138,7 @@ public List <string> Players = new List<string>();
 
             
 
-       if(!Input.GetKeyDown("backspace"))
+       if(!Input.GetKeyDown("backspace") && !Input.GetKeyDown(KeyCode.Return))
        {
             MyName = MyName + Name;
             print ("User Name =  " + MyName);
@@ -160,7 +160,7 @@ public List <string> Players = new List<string>();
         {
 
 
-       if(!Input.GetKeyDown("backspace"))
+       if(!Input.GetKeyDown("backspace") && !Input.GetKeyDown(KeyCode.Return))
        {
         NewPw =  Input.inputString;
         MyPW = MyPW + NewPw;
