@@ -63,7 +63,7 @@ public class NewTerrain2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Tags must be exactly "TerrainA" to "TerrainI". Any other tag sets no tile and moves nothing.
+    /// Tags must be exactly "TerrainA" to "TerrainI". Any other tag enters no tile and moves nothing.
     /// Unity only sends trigger messages when one of the two colliders is a trigger and one side
     /// has a Rigidbody.
     /// </summary>
