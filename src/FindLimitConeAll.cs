@@ -87,7 +87,7 @@ public class FindLimitConeAll : MonoBehaviour
                     if (FinishU == true)
                     {
                         CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         // The offset is added to the source tile's own position, so the clone sits
                         // 1000 units from that tile, not from the world origin.
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainUp);
@@ -104,7 +104,7 @@ public class FindLimitConeAll : MonoBehaviour
                     if (FinishD == true)
                     {
                         CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainDn);
                         NewTerrain.SetActive(true);
                         FinishD = false;
@@ -119,7 +119,7 @@ public class FindLimitConeAll : MonoBehaviour
                     if (FinishR == true)
                     {
                         CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(TerrainRt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishR = false;
@@ -134,7 +134,7 @@ public class FindLimitConeAll : MonoBehaviour
                     if (FinishL == true)
                     {
                         CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(TerrainLt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishL = false;

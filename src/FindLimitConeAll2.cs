@@ -85,7 +85,7 @@ public class FindLimitConeAll2 : MonoBehaviour
                     if (FinishU == true)
                     {
                         CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         // Example: the first "Limit_ac" puts a copy of TerrainC 1000 units up z
                         // from TerrainC.
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainUp);
@@ -101,7 +101,7 @@ public class FindLimitConeAll2 : MonoBehaviour
                     if (FinishD == true)
                     {
                         CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainDn);
                         NewTerrain.SetActive(true);
                         FinishD = false;
@@ -116,7 +116,7 @@ public class FindLimitConeAll2 : MonoBehaviour
                     if (FinishR == true)
                     {
                         CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(TerrainRt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishR = false;
@@ -131,7 +131,7 @@ public class FindLimitConeAll2 : MonoBehaviour
                     if (FinishL == true)
                     {
                         CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(TerrainLt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishL = false;

@@ -222,7 +222,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     {
                     Cset1 = Cset;
                     CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         // Every clone is also raised 15 units on y.
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpA);
                         NewTerrain.SetActive(true);
@@ -243,7 +243,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishDA == true)
                     {
                         CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnA);
                         NewTerrain.SetActive(true);
                         FinishDA = false;
@@ -260,7 +260,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishUB == true)
                     {
                         CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpB);
                         NewTerrain.SetActive(true);
                         FinishUB = false;
@@ -276,7 +276,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishDB == true)
                     {
                         CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnB);
                         NewTerrain.SetActive(true);
                         FinishDB = false;
@@ -293,7 +293,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishUC == true)
                     {
                         CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpC);
                         NewTerrain.SetActive(true);
                         FinishUC = false;
@@ -310,7 +310,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishDC == true)
                     {
                         CurrentTerrain = TerrainA;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnC);
                         NewTerrain.SetActive(true);
                         FinishDC = false;
@@ -326,7 +326,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishUD == true)
                     {
                         CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpD);
                         NewTerrain.SetActive(true);
                         FinishUD = false;
@@ -352,7 +352,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishDD == true)
                     {
                         CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnD);
                         NewTerrain.SetActive(true);
                         FinishDD = false;
@@ -371,7 +371,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishUE == true)
                     {
                         CurrentTerrain = TerrainA;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpE);
                         NewTerrain.SetActive(true);
                         FinishUE = false;
@@ -388,7 +388,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishDE == true)
                     {
                         CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain) as GameObject;
+                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnE);
                         NewTerrain.SetActive(true);
                         FinishDE = false;
