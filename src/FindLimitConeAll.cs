@@ -9,7 +9,6 @@ public class FindLimitConeAll : MonoBehaviour
     public GameObject TerrainA;
     public GameObject TerrainB;
     public GameObject TerrainC;
-    GameObject CurrentTerrain;
     GameObject NewTerrain;
     public GameObject TerrainD;
     public GameObject TerrainE;
@@ -86,8 +85,7 @@ public class FindLimitConeAll : MonoBehaviour
             {
                     if (FinishU == true)
                     {
-                        CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainC);
                         // The offset is added to the source tile's own position, so the clone sits
                         // 1000 units from that tile, not from the world origin.
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainUp);
@@ -103,8 +101,7 @@ public class FindLimitConeAll : MonoBehaviour
 
                     if (FinishD == true)
                     {
-                        CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainE);
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainDn);
                         NewTerrain.SetActive(true);
                         FinishD = false;
@@ -118,8 +115,7 @@ public class FindLimitConeAll : MonoBehaviour
 
                     if (FinishR == true)
                     {
-                        CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainB);
                         NewTerrain.transform.position += new Vector3(TerrainRt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishR = false;
@@ -133,8 +129,7 @@ public class FindLimitConeAll : MonoBehaviour
 
                     if (FinishL == true)
                     {
-                        CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainD);
                         NewTerrain.transform.position += new Vector3(TerrainLt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishL = false;

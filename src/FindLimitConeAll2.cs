@@ -12,7 +12,6 @@ public class FindLimitConeAll2 : MonoBehaviour
     public GameObject TerrainC;
     public GameObject TerrainD;
     public GameObject TerrainE;
-    GameObject CurrentTerrain;
     GameObject NewTerrain;
 
     public bool LimitNrange;
@@ -84,8 +83,7 @@ public class FindLimitConeAll2 : MonoBehaviour
                     // Each direction fires once, because nothing resets its flag after the spawn.
                     if (FinishU == true)
                     {
-                        CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainC);
                         // Example: the first "Limit_ac" puts a copy of TerrainC 1000 units up z
                         // from TerrainC.
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainUp);
@@ -100,8 +98,7 @@ public class FindLimitConeAll2 : MonoBehaviour
 
                     if (FinishD == true)
                     {
-                        CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainE);
                         NewTerrain.transform.position += new Vector3(0, 0, TerrainDn);
                         NewTerrain.SetActive(true);
                         FinishD = false;
@@ -115,8 +112,7 @@ public class FindLimitConeAll2 : MonoBehaviour
 
                     if (FinishR == true)
                     {
-                        CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainB);
                         NewTerrain.transform.position += new Vector3(TerrainRt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishR = false;
@@ -130,8 +126,7 @@ public class FindLimitConeAll2 : MonoBehaviour
 
                     if (FinishL == true)
                     {
-                        CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainD);
                         NewTerrain.transform.position += new Vector3(TerrainLt, 0, 0);
                         NewTerrain.SetActive(true);
                         FinishL = false;

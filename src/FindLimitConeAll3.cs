@@ -11,7 +11,6 @@ public class FindLimitConeAll3 : MonoBehaviour
     GameObject TerrainC;
     GameObject TerrainD;
     GameObject TerrainE;
-    GameObject CurrentTerrain;
     GameObject NewTerrain;
 
     public bool LimitNrange;
@@ -221,8 +220,7 @@ public class FindLimitConeAll3 : MonoBehaviour
                     if (FinishUA == true)
                     {
                     Cset1 = Cset;
-                    CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                    NewTerrain = GameObject.Instantiate(TerrainC);
                         // Every clone is also raised 15 units on y.
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpA);
                         NewTerrain.SetActive(true);
@@ -242,8 +240,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishDA == true)
                     {
-                        CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainE);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnA);
                         NewTerrain.SetActive(true);
                         FinishDA = false;
@@ -259,8 +256,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishUB == true)
                     {
-                        CurrentTerrain = TerrainE;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainE);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpB);
                         NewTerrain.SetActive(true);
                         FinishUB = false;
@@ -275,8 +271,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishDB == true)
                     {
-                        CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainD);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnB);
                         NewTerrain.SetActive(true);
                         FinishDB = false;
@@ -292,8 +287,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishUC == true)
                     {
-                        CurrentTerrain = TerrainD;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainD);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpC);
                         NewTerrain.SetActive(true);
                         FinishUC = false;
@@ -309,8 +303,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishDC == true)
                     {
-                        CurrentTerrain = TerrainA;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainA);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnC);
                         NewTerrain.SetActive(true);
                         FinishDC = false;
@@ -325,8 +318,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishUD == true)
                     {
-                        CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainB);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpD);
                         NewTerrain.SetActive(true);
                         FinishUD = false;
@@ -351,8 +343,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishDD == true)
                     {
-                        CurrentTerrain = TerrainC;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainC);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnD);
                         NewTerrain.SetActive(true);
                         FinishDD = false;
@@ -370,8 +361,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishUE == true)
                     {
-                        CurrentTerrain = TerrainA;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainA);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainUpE);
                         NewTerrain.SetActive(true);
                         FinishUE = false;
@@ -387,8 +377,7 @@ public class FindLimitConeAll3 : MonoBehaviour
 
                     if (FinishDE == true)
                     {
-                        CurrentTerrain = TerrainB;
-                        NewTerrain = GameObject.Instantiate(CurrentTerrain);
+                        NewTerrain = GameObject.Instantiate(TerrainB);
                         NewTerrain.transform.position += new Vector3(0, 15, TerrainDnE);
                         NewTerrain.SetActive(true);
                         FinishDE = false;

@@ -20,7 +20,6 @@ public class FindTerrain : MonoBehaviour
     float timer;
 
     public string TerrainName;
-    string OnTerrainName;
 
     string DelayAction;
 
@@ -61,8 +60,7 @@ public class FindTerrain : MonoBehaviour
         if (collision.gameObject.tag.Equals("TerrainA"))
         {
             // TerrainName is the tile's object name; the tag picks the flag.
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
             bA = true;
             bB = false;
@@ -78,8 +76,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainB"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
             bA = false;
             bB = true;
@@ -95,8 +92,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainC"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
             bA = false;
             bB = false;
@@ -112,8 +108,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainD"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
             bA = false;
             bB = false;
@@ -129,8 +124,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainE"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
             bA = false;
             bB = false;
@@ -146,8 +140,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainF"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
 
             bA = false;
@@ -165,8 +158,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainG"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
 
             bA = false;
@@ -183,8 +175,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainH"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
 
             bA = false;
@@ -202,8 +193,7 @@ public class FindTerrain : MonoBehaviour
 
         if (collision.gameObject.tag.Equals("TerrainI"))
         {
-            OnTerrainName = collision.gameObject.name;
-            TerrainName = OnTerrainName;
+            TerrainName = collision.gameObject.name;
 
 
             bA = false;

@@ -23,8 +23,6 @@ public class FireArrow : MonoBehaviour {
     public float arrowRotationY = 90;
     public float arrowRotationZ = 90;
     public Text TotalArrowsLeft;
-    string ProjectileName;
-    string ArrowHit;
     int ProjectileNumber;
 
 
@@ -99,13 +97,10 @@ public class FireArrow : MonoBehaviour {
                }
                ProjectileNumber +=1;
 
-               ProjectileName = "Arrow";
-               ArrowHit = "ArrowHit";
-
 
 				GameObject NewArrow = Instantiate(Projectile, launcher.transform.position, launcher.transform.rotation);
-                NewArrow.name = ProjectileName;
-				NewArrow.tag = ArrowHit;
+                NewArrow.name = "Arrow";
+				NewArrow.tag = "ArrowHit";
 
                NewArrow.transform.Rotate(arrowRotationX, arrowRotationY, arrowRotationZ);
 

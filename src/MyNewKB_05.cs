@@ -44,7 +44,6 @@ public List <string> Players = new List<string>();
      Text MyAvatarText;
 
      bool CheckNotDone;
-    string NextNew;
 
     bool NameKB;
     bool PwKB;
@@ -240,8 +239,7 @@ public List <string> Players = new List<string>();
          else
          {
              MyLoginAlert.text = "Welcome New player  " + MyName;
-             NextNew = NpwComb;
-             Players.Add(NextNew);
+             Players.Add(NpwComb);
          }
     }
     public void SetPaladin()

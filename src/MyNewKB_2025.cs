@@ -24,10 +24,8 @@ public class MyNewKB_2025 : MonoBehaviour
     TouchScreenKeyboard keyboardPW;
     bool StopText;
     string NpwComb;
-    string SetLevel;
 
     bool CheckNotDone;
-    string NextNew;
     string MyAvatar;
 
     public List<string> Players = new List<string>();
@@ -156,12 +154,10 @@ public class MyNewKB_2025 : MonoBehaviour
         else
         {
             MyLoginAlert.text = "Welcome New player  " + MyName;
-            NextNew = NpwComb;
-            Players.Add(NextNew);
+            Players.Add(NpwComb);
             // Only new players are reset to Level1. Returning players keep whatever level is
             // already stored.
-            SetLevel = "Level1";
-            PlayerPrefs.SetString("ThisLevel", SetLevel);
+            PlayerPrefs.SetString("ThisLevel", "Level1");
         }
 
     }

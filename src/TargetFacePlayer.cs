@@ -19,8 +19,6 @@ public class TargetFacePlayer : MonoBehaviour
     void Update()
     {
         
-      Vector3 relativePos = player.transform.position - transform.position;
-        
         // Turns the forward axis toward the player every frame. The player must be assigned or
         // this throws.
         transform.LookAt(player.transform.position);
