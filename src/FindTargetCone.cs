@@ -37,52 +37,52 @@ public class FindTargetCone : MonoBehaviour {
 
             TargetNrange = true;
                       
-            string tem = collision.gameObject.name;
+            string targetName = collision.gameObject.name;
 
-            SeeTargetName = tem;
+            SeeTargetName = targetName;
 
-            if(tem== "Target1")
+            if(targetName== "Target1")
             {  Range = Vector3.Distance(gameObject.transform.position, Target1.transform.position);
             Range= Mathf.Round(Range);
 
-            RangeValue.text = Range.ToString() + " yards" + " to " + tem;
+            RangeValue.text = Range.ToString() + " yards" + " to " + targetName;
             BullsEye = 500 * Range;
 
             BullsEyeScore.text = BullsEye.ToString("#,#");
             }
 
-                    if(tem== "Target2")
+                    if(targetName== "Target2")
             {  Range = Vector3.Distance(gameObject.transform.position, Target2.transform.position);
              Range= Mathf.Round(Range);
 
-            RangeValue.text = Range.ToString() + " yards" + " to " + tem;
+            RangeValue.text = Range.ToString() + " yards" + " to " + targetName;
             BullsEye = 500f * Range;
             BullsEyeScore.text = BullsEye.ToString("#,#");
             }
 
-                    if(tem== "Target3")
+                    if(targetName== "Target3")
             {  Range = Vector3.Distance(gameObject.transform.position, Target3.transform.position);
             Range= Mathf.Round(Range);
 
-            RangeValue.text = Range.ToString() + " yards" + " to " + tem;
+            RangeValue.text = Range.ToString() + " yards" + " to " + targetName;
             BullsEye = 500 * Range;
             BullsEyeScore.text = BullsEye.ToString("#,#");
             }
 
-                       if(tem== "Target4")
+                       if(targetName== "Target4")
             {  Range = Vector3.Distance(gameObject.transform.position, Target4.transform.position);
             Range= Mathf.Round(Range);
 
-            RangeValue.text = Range.ToString() + " yards" + " to " + tem;
+            RangeValue.text = Range.ToString() + " yards" + " to " + targetName;
             BullsEye = 500 * Range;
             BullsEyeScore.text = BullsEye.ToString("#,#");
             }
 
-                       if(tem== "Target5")
+                       if(targetName== "Target5")
             {  Range = Vector3.Distance(gameObject.transform.position, Target5.transform.position);
             Range= Mathf.Round(Range);
 
-            RangeValue.text = Range.ToString() + " yards" + " to " + tem;
+            RangeValue.text = Range.ToString() + " yards" + " to " + targetName;
             BullsEye = 500 * Range;
             BullsEyeScore.text = BullsEye.ToString("#,#");
             }
