@@ -106,7 +106,7 @@ public class FireArrow : MonoBehaviour {
 
 				NewArrow.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
 
-				NewArrow.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
+				NewArrow.GetComponent<Rigidbody>().useGravity = true;
 				ArrowsShot += 1;
                 ArrowsLeft -= 1;
 				Delay = SetShotDelay;

@@ -94,7 +94,7 @@ public class FireSpear : MonoBehaviour {
 
 				NewSpear.GetComponent<Rigidbody>().AddForce(launcher.transform.forward * prefabThrowingForce);
 
-				NewSpear.GetComponent<UnityEngine.Rigidbody>().useGravity = true;
+				NewSpear.GetComponent<Rigidbody>().useGravity = true;
 				ArrowsShot += 1;
 				Delay = SetShotDelay;
 

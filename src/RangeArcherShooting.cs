@@ -27,7 +27,7 @@ public class RangeArcherShooting : MonoBehaviour
     public bool GotArrows;
     bool HoldGet;
     private float Zed = 9;
-    float GetArrowStart = (0);
+    float GetArrowStart = 0;
     float ShootingWait;
     public float ShootingWaitTime;
     public float GetArrowTimer;

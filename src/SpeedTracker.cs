@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on the horse and counts the distance ridden. leftDistance is the stamina left on MySlider's
-/// scale of 5 (below 0 past the full-stamina distance, which the recovery MySlider adds makes up),
-/// and PercentleftDistance is the same as a percent of 5, which HorseSpeed reads.
+/// scale of 5; past the full-stamina distance it falls below 0, and MySlider adds the recovery to it.
+/// PercentleftDistance is the same as a percent of 5, which HorseSpeed reads.
 /// </summary>
 public class SpeedTracker : MonoBehaviour
 {
