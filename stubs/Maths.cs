@@ -154,7 +154,6 @@ namespace UnityEngine
         /// <summary>Halves go to the even number, as in Unity.</summary>
         public static float Round(float f) => MathF.Round(f);
         public static float Floor(float f) => MathF.Floor(f);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
